@@ -324,7 +324,7 @@ public class mainMenu : MonoBehaviour
 			car2Btn.SetActive (true);
 			car2Price.SetActive (false);
 		} else if(PlayerPrefs.GetString ("Car2Buy").Equals ("No")) {
-			carBuy2.SetActive (false);
+			carBuy2.SetActive (true);
 			car2Price.SetActive (true);
 		}
 	}
@@ -346,7 +346,7 @@ public class mainMenu : MonoBehaviour
 			car3Btn.SetActive (true);
 			car3Price.SetActive (false);
 		} else if(PlayerPrefs.GetString ("Car3Buy").Equals ("No")) {
-			carBuy3.SetActive (false);
+			carBuy3.SetActive (true);
 			car3Price.SetActive (true);
 		}
 

@@ -137,9 +137,9 @@ public class PlayUI : MonoBehaviour
         // countdown. Starting from 125, the loop exits after 126 ticks, when the value reaches -1.
         while (timervalueLevel >= 0)
         {
+            timertextLevel.text = (timervalueLevel / 60).ToString("00") + " : " + (timervalueLevel % 60).ToString("00");
             yield return new WaitForSeconds(1.0f);
             timervalueLevel--;
-            timertextLevel.text = (timervalueLevel / 60).ToString("00") + " : " + (timervalueLevel % 60).ToString("00");
         }
 
         OnGameOver();

@@ -57,11 +57,6 @@ namespace UnityEngine
 			return Get (key, defaultValue);
 		}
 
-		public static float GetFloat (string key, float defaultValue = 0)
-		{
-			return Get (key, defaultValue);
-		}
-
 		public static string GetString (string key, string defaultValue = "")
 		{
 			return Get (key, defaultValue);

@@ -14,7 +14,7 @@ namespace UnityEngine
 	{
 		internal bool destroyed;
 
-		public virtual string name { get; set; }
+		public string name { get; set; }
 
 		// A destroyed object counts as null, as in the engine.
 		static bool IsNull (Object o)

@@ -429,7 +429,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Running ()
 		{
-			return Objects.SelectMany (g => g.components).OfType<MonoBehaviour> ().Where (c => c.enabled).ToList ();
+			return Objects.SelectMany (g => g.components).OfType<MonoBehaviour> ().ToList ();
 		}
 
 		static bool Runs (MonoBehaviour c)

@@ -107,6 +107,7 @@ public class mainMenu : MonoBehaviour
 			car2Price.SetActive (false);
 			if (PlayerPrefs.GetString ("Car2Buy").Equals ("No")) {
 				PlayerPrefs.SetInt ("totalCoins", PlayerPrefs.GetInt ("totalCoins") - 500);
+				totalCoins.text = (PlayerPrefs.GetInt ("totalCoins")).ToString ();
 				PlayerPrefs.SetString ("Car2Buy", "Yes");
 			}
 		}else
@@ -121,6 +122,7 @@ public class mainMenu : MonoBehaviour
 			car3Price.SetActive (false);
 			if (PlayerPrefs.GetString ("Car3Buy").Equals ("No")) {
 				PlayerPrefs.SetInt ("totalCoins", PlayerPrefs.GetInt ("totalCoins") - 1000);
+				totalCoins.text = (PlayerPrefs.GetInt ("totalCoins")).ToString ();
 				PlayerPrefs.SetString ("Car3Buy", "Yes");
 			}
 		}else
@@ -135,6 +137,7 @@ public class mainMenu : MonoBehaviour
 			car4Price.SetActive (false);
 			if (PlayerPrefs.GetString ("Car4Buy").Equals ("No")) {
 				PlayerPrefs.SetInt ("totalCoins", PlayerPrefs.GetInt ("totalCoins") - 1500);
+				totalCoins.text = (PlayerPrefs.GetInt ("totalCoins")).ToString ();
 				PlayerPrefs.SetString ("Car4Buy", "Yes");
 			}
 		}else

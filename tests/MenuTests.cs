@@ -64,6 +64,7 @@ public class MenuTests
 		Play play = Play.Run ("mainMenu.OnPlay; mainMenu.FwdBtn_1; mainMenu.CarBuy2; show; mainMenu.CarBuy3; mainMenu.CarBuy4; mainMenu.CarBuy4",
 			"int totalCoins 4500");
 		Assert.Equal (new[] { "car2Btn", "img2" }, Carousel (play.Shown ()));
+		Assert.Equal ("text \"4000\"", play.Shown () ["coins"]);
 		Assert.Equal ("1500", play.Pref ("totalCoins"));
 		Assert.Equal ("Yes", play.Pref ("Car2Buy"));
 		Assert.Equal ("Yes", play.Pref ("Car4Buy"));

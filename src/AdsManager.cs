@@ -118,11 +118,11 @@ public class AdsManager : MonoBehaviour
 
 
 	/// <summary>
-	/// Each Init method makes a new BannerView and overwrites the field without destroying the old
-	/// one.
+	/// Each Init method destroys the banner made before it and makes a new BannerView.
 	/// </summary>
 	public void InitSmartBannerAtTop()
 	{
+		if (AdmobBanner != null) AdmobBanner.Destroy ();
 		AdmobBanner = new BannerView(BannerAdId, AdSize.SmartBanner, AdPosition.Top);
 		AdRequest request = new AdRequest.Builder().Build();
 		AdmobBanner.LoadAd (request);
@@ -130,6 +130,7 @@ public class AdsManager : MonoBehaviour
 
 	public void InitSmartBannerAtBottom()
 	{
+		if (AdmobBanner != null) AdmobBanner.Destroy ();
 		AdmobBanner = new BannerView(BannerAdId, AdSize.SmartBanner, AdPosition.Bottom);
 		AdRequest request = new AdRequest.Builder().Build();
 		AdmobBanner.LoadAd (request);
@@ -137,6 +138,7 @@ public class AdsManager : MonoBehaviour
 
 	public void InitBannerAtTop()
 	{
+		if (AdmobBanner != null) AdmobBanner.Destroy ();
 		AdmobBanner = new BannerView(BannerAdId, AdSize.Banner, AdPosition.Top);
 		AdRequest request = new AdRequest.Builder().Build();
 		AdmobBanner.LoadAd (request);
@@ -144,6 +146,7 @@ public class AdsManager : MonoBehaviour
 
 	public void InitBannerAtBottom()
 	{
+		if (AdmobBanner != null) AdmobBanner.Destroy ();
 		AdmobBanner = new BannerView(BannerAdId, AdSize.Banner, AdPosition.Bottom);
 		AdRequest request = new AdRequest.Builder().Build();
 		AdmobBanner.LoadAd (request);

@@ -70,6 +70,11 @@ namespace GoogleMobileAds.Api
 		{
 			Debug.Log (place + " hidden");
 		}
+
+		public void Destroy ()
+		{
+			Debug.Log (place + " destroyed");
+		}
 	}
 
 	public class InterstitialAd

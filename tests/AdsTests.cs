@@ -6,9 +6,10 @@ public class AdsTests
 	[Fact]
 	public void OneBannerIsShownAtStartAndHides ()
 	{
-		Play play = Play.Run ("mainMenu.Car1; level 1; PlayUI.OnHome; AdsManager.HideBanner");
+		Play play = Play.Run ("mainMenu.Car1; level 1; PlayUI.OnHome; AdsManager.HideBanner; AdsManager.ShowBannerAtTop");
 		Assert.Single (Regex.Matches (play.Output, "SmartBanner banner at Bottom shown"));
-		Assert.EndsWith ("> AdsManager.HideBanner\nSmartBanner banner at Bottom hidden\n", play.Output);
+		Assert.Contains ("> AdsManager.HideBanner\nSmartBanner banner at Bottom hidden\n", play.Output);
+		Assert.EndsWith ("> AdsManager.ShowBannerAtTop\nSmartBanner banner at Bottom destroyed\nBanner banner at Top shown\n", play.Output);
 	}
 
 	[Fact]

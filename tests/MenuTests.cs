@@ -56,6 +56,8 @@ public class MenuTests
 		Assert.Equal (new[] { "car3Btn", "img3" }, Carousel (play.Shown (3)));
 		Assert.Equal (new[] { "car2Price", "carBuy2", "img2" }, Carousel (play.Shown (4)));
 		Assert.Equal (new[] { "car1Btn", "img1" }, Carousel (play.Shown (5)));
+		play = Play.Run ("mainMenu.OnPlay; mainMenu.FwdBtn_1; mainMenu.FwdBtn_2; mainMenu.FwdBtn_3; mainMenu.BackBtn_4; show");
+		Assert.Equal (new[] { "car3Price", "carBuy3", "img3" }, Carousel (play.Shown ()));
 	}
 
 	[Fact]

@@ -134,8 +134,8 @@ public class PlayUI : MonoBehaviour
     IEnumerator TimerCo()
     {
         // Scaled time drives WaitForSeconds, so pausing at a scale of 0.0001 effectively halts the
-        // countdown. Starting from 125, the loop exits after 126 ticks, when the value reaches -1.
-        while (timervalueLevel >= 0)
+        // countdown. Starting from 125, the loop exits after 125 ticks, when the value reaches 0.
+        while (timervalueLevel > 0)
         {
             timertextLevel.text = (timervalueLevel / 60).ToString("00") + " : " + (timervalueLevel % 60).ToString("00");
             yield return new WaitForSeconds(1.0f);

@@ -189,6 +189,7 @@ public class AdsManager : MonoBehaviour
 
 	public void InitInterstitial()
 	{
+		if (AdmobInterstitial != null) AdmobInterstitial.Destroy ();
 		AdmobInterstitial = new InterstitialAd (InterstitialAdId);
 		AdRequest request = new AdRequest.Builder().Build();
 		AdmobInterstitial.LoadAd (request);

@@ -104,6 +104,11 @@ namespace GoogleMobileAds.Api
 				Debug.Log ("Google interstitial shown");
 			}
 		}
+
+		public void Destroy ()
+		{
+			loaded = false;
+		}
 	}
 
 	public class RewardBasedVideoAd

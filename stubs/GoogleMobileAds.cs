@@ -1,6 +1,7 @@
 // Stand-in for the Google Mobile Ads plug-in, with no network: an ad whose unit id is not empty
-// loads, an empty one fails to load. Showing a loaded ad prints a line, raises the SDK's events in
-// order and uses the ad up until the next LoadAd. AdFailedToLoadEventArgs stays in src/.
+// loads, an empty one fails to load. Showing a loaded ad prints a line (so do hiding and destroying
+// a banner), raises the SDK's events in order and uses the ad up until the next LoadAd or Destroy.
+// AdFailedToLoadEventArgs stays in src/.
 using System;
 using UnityEngine;
 

@@ -11,7 +11,7 @@ using GooglePlayGames;
 public class CheckPointsScript: MonoBehaviour {
 
 	public GameObject[] CheckPoints;
-	private int i;
+	private int current;
 	LookAt lookat;
 
 	// Use this for initialization
@@ -24,9 +24,9 @@ public class CheckPointsScript: MonoBehaviour {
 
 	public void OnNextPoint()
 	{
-		CheckPoints [i].SetActive (false);
+		CheckPoints [current].SetActive (false);
 		// Reaching the last index ends the level.
-		if (CheckPoints.Length == i+1)
+		if (CheckPoints.Length == current+1)
 		{
 			Debug.Log ("in");
 			// Almost zero rather than zero, so the game looks frozen while its time still advances
@@ -46,9 +46,9 @@ public class CheckPointsScript: MonoBehaviour {
 		}
 		else
 		{
-			i++;
-			CheckPoints [i].SetActive (true);
-			lookat.ObjToLookAt (CheckPoints[i]);
+			current++;
+			CheckPoints [current].SetActive (true);
+			lookat.ObjToLookAt (CheckPoints[current]);
 		}
 	}
 

@@ -25,7 +25,7 @@ public class mainMenu : MonoBehaviour
 
 	public Text totalCoins, RewardedByAdOrNotText;
 
-	int iii;
+	int unlockAllTaps;
 
     void Start()
     {
@@ -397,8 +397,8 @@ public class mainMenu : MonoBehaviour
 	/// </summary>
 	public void UnlockAll()
 	{
-		iii++;
-		if (iii >= 10) {
+		unlockAllTaps++;
+		if (unlockAllTaps >= 10) {
 			PlayerPrefs.SetInt ("Mode1LevelUnlocked", 10);
 			PlayerPrefs.SetInt ("Mode2LevelUnlocked", 10);
 		}

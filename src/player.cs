@@ -146,8 +146,8 @@ public class player : MonoBehaviour
             col.GetComponent<BoxCollider>().enabled = false;
             // Expects exactly one CheckPointsScript in the scene; the first one found gets the
             // call.
-            CheckPointsScript c1 = (CheckPointsScript)FindObjectOfType(typeof(CheckPointsScript));
-            c1.OnNextPoint();
+            CheckPointsScript checkPoints = (CheckPointsScript)FindObjectOfType(typeof(CheckPointsScript));
+            checkPoints.OnNextPoint();
         }
     }
 

@@ -260,7 +260,7 @@ public class AdsManager : MonoBehaviour
 		// throws.
 		mainMenu main = (mainMenu)FindObjectOfType(typeof(mainMenu));
 		GameManager.AdWatched = true;
-		// The coroutine is started by name, so renaming CoinsRewardedByAdOrNot or its string
+		// The coroutine is started by name, so renaming CoinsRewardedByAdOrNot or changing its string
 		// parameter breaks it without any compile error.
 		main.StartCoroutine ("CoinsRewardedByAdOrNot", "Rewarded");
 
